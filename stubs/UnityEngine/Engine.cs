@@ -31,7 +31,7 @@ namespace UnityEngine
 			GameObject source = (GameObject)original, copy = new GameObject(source.name + "(Clone)");
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localScale = source.transform.localScale;
-			foreach (Component c in source.components.Skip(1)) copy.Add((Component)c.MemberwiseClone());
+			foreach (Component c in source.components.Where(c => c != source.transform)) copy.Add((Component)c.MemberwiseClone());
 			return copy;
 		}
 
