@@ -35,11 +35,11 @@ public class GameTests
 	}
 
 	/// <summary>Starts a level whose settings the scene has, changed by <paramref name="settings"/>.</summary>
-	static string Play(Action<GameLogic> settings = null)
+	static void Play(Action<GameLogic> settings = null)
 	{
 		Launch();
 		settings?.Invoke(Get<GameLogic>("GameLogic"));
-		return Do("tap Play", "tap HelpWindow", "wait 0.1");
+		Do("tap Play", "tap HelpWindow", "wait 0.1");
 	}
 
 	static string Win()
