@@ -199,6 +199,13 @@ public class GameTests
 		Assert.Equal(0.9f, bar.transform.localScale.x, 3);
 		Assert.Equal(-2.25f, bar.transform.localPosition.x - 0.45f, 3);
 		Assert.Equal(3, Get<MeshRenderer>("Lives").material.mainTextureScale.x);
+
+		GameObject configured = new GameObject("Configured");
+		configured.AddComponent<MeshRenderer>();
+		UI_ProgressBar three = configured.AddComponent<UI_ProgressBar>();
+		three.currentValue = three.maxValue = 3;
+		Do("wait 0.1");
+		Assert.Equal(3, configured.transform.localScale.x);
 	}
 
 	[Fact]

@@ -23,7 +23,11 @@ public class UI_ProgressBar : MonoBehaviour
 		initialTextureScale = meshRenderer.material.mainTextureScale;
 		
 		
-		SetValue(currentValue);
+		// SetValue skips the value the bar already holds, so the configured one is drawn from none.
+		int configuredValue=currentValue;
+		currentValue=-1;
+		SetValue(configuredValue);
+		currentValue=configuredValue;
 	}
 	public void SetInitialPosition(Vector3 newInitialPosition)
 	{
