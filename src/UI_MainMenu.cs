@@ -76,9 +76,8 @@ public class UI_MainMenu : MonoBehaviour
 				
 				// Hides every child, then re-enables this object and the help window, since the
 				// loop also deactivates this object's own Transform.
-				Component[] components = GetComponentsInChildren(typeof(Transform));
-				foreach(Transform childTransform in components)
-					(childTransform as Transform).gameObject.SetActive(false);
+				foreach(Transform childTransform in GetComponentsInChildren(typeof(Transform)))
+					childTransform.gameObject.SetActive(false);
 				
 				gameObject.SetActive(true);
 				
